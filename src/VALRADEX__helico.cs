@@ -399,6 +399,7 @@ namespace BaseScript
         }
         private void Menu_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            e.Cancel = keepOpen.Checked;
         }
 
         private static void UseMouse_CheckboxChanged(object sender, EventArgs e)
