@@ -335,10 +335,12 @@ namespace BaseScript
                 wait_affichage = config.GetValue<int>("SETTINGS", "wait_affichage", 100);
                 liste_helico = config.GetValue<string>("SETTINGS", "liste_helico", "defaut");
                 nombres_helico = config.GetValue<int>("SETTINGS", "nombres_helico", 1);
+                tab_helico = new Helico[nombres_helico];
                 LogHelper.WriteToFile(" => " + nombres_helico.ToString() + " " + liste_helico, "Recharge_ini");
 
                 for (int i = 0; i < tab_helico.Length; i++)
                 {
+                    tab_helico[i] = new Helico();
                     tab_helico[i].Nom = config.GetValue<string>("HELICO" + i.ToString(), "nom_helico", "defaut");
                     tab_helico[i].Inc_palesspeed = config.GetValue<float>("HELICO" + i.ToString(), "inc_palesspeed", 0.001f);
                     tab_helico[i].Dec_palesspeed = config.GetValue<float>("HELICO" + i.ToString(), "dec_palesspeed", 0.001f);
@@ -663,27 +665,30 @@ namespace BaseScript
                 if (start == "off" || !playerPed.IsInVehicle())
                 {
                     playervehicule = Function.Call<Vehicle>(Hash.GET_VEHICLE_PED_IS_ENTERING, playerPed);
-                    type_vehicule = playervehicule.DisplayName;
-                    LogHelper.WriteToFile(" => " + playervehicule.ToString() + " " + type_vehicule + " " + playervehicule.Model.ToString(), "OnKeyDown");
-                    if ((playervehicule.Model.IsHelicopter))
+                    if (playervehicule != null)
                     {
-                        Function.Call(Hash.SET_VEHICLE_ENGINE_ON, playervehicule, false, false, true);
-                        playervehicule.HeliBladesSpeed = 0;
-                        playervehicule.IsInvincible = true;
-                        ignition = "off";
-
-                        helico_ped = tab_helico[0];
-                        for (int i = 0; i < nombres_helico; i++)
+                        type_vehicule = playervehicule.DisplayName;
+                        LogHelper.WriteToFile(" => " + playervehicule.ToString() + " " + type_vehicule + " " + playervehicule.Model.ToString(), "OnKeyDown");
+                        if ((playervehicule.Model.IsHelicopter))
                         {
-                            if (type_vehicule == tab_helico[i].Nom)
+                            Function.Call(Hash.SET_VEHICLE_ENGINE_ON, playervehicule, false, false, true);
+                            playervehicule.HeliBladesSpeed = 0;
+                            playervehicule.IsInvincible = true;
+                            ignition = "off";
+
+                            helico_ped = tab_helico[0];
+                            for (int i = 0; i < nombres_helico; i++)
                             {
-                                helico_ped = tab_helico[i];
-                                LogHelper.WriteToFile(" => " + helico_ped.Nom + " " + tab_helico[i].Nom, "OnKeyDown");
+                                if (type_vehicule == tab_helico[i].Nom)
+                                {
+                                    helico_ped = tab_helico[i];
+                                    LogHelper.WriteToFile(" => " + helico_ped.Nom + " " + tab_helico[i].Nom, "OnKeyDown");
+                                }
                             }
                         }
+                        //sortie du mode script helico
+                        else { Function.Call(Hash.SET_VEHICLE_ENGINE_ON, playervehicule, false, true, false); };
                     }
-                    //sortie du mode script helico
-                    else { Function.Call(Hash.SET_VEHICLE_ENGINE_ON, playervehicule, false, true, false); };
                 }
             }
             if (GTA.Game.IsControlJustReleased(GTA.Control.VehicleAccelerate) && sequence == "engine" && playerPed.IsInHeli)
@@ -714,28 +719,31 @@ namespace BaseScript
                 if (start == "off" || !playerPed.IsInVehicle())
                 {
                     playervehicule = Function.Call<Vehicle>(Hash.GET_VEHICLE_PED_IS_ENTERING, playerPed);
-                    type_vehicule = playervehicule.DisplayName;
-                    LogHelper.WriteToFile(" => " + playervehicule.ToString() + " " + type_vehicule + " " + playervehicule.Model.ToString(), "OnKeyDown");
-                    if ((playervehicule.Model.IsHelicopter))
+                    if (playervehicule != null)
                     {
-                        Function.Call(Hash.SET_VEHICLE_ENGINE_ON, playervehicule, false, false, true);
-                        playervehicule.HeliBladesSpeed = 0;
-                        playervehicule.IsInvincible = true;
-                        ignition = "off";
-
-                        helico_ped = tab_helico[0];
-                        for (int i = 0; i < nombres_helico; i++)
+                        type_vehicule = playervehicule.DisplayName;
+                        LogHelper.WriteToFile(" => " + playervehicule.ToString() + " " + type_vehicule + " " + playervehicule.Model.ToString(), "OnKeyDown");
+                        if ((playervehicule.Model.IsHelicopter))
                         {
-                            if (type_vehicule == tab_helico[i].Nom)
+                            Function.Call(Hash.SET_VEHICLE_ENGINE_ON, playervehicule, false, false, true);
+                            playervehicule.HeliBladesSpeed = 0;
+                            playervehicule.IsInvincible = true;
+                            ignition = "off";
+
+                            helico_ped = tab_helico[0];
+                            for (int i = 0; i < nombres_helico; i++)
                             {
-                                helico_ped = tab_helico[i];
-                                LogHelper.WriteToFile(" => " + helico_ped.Nom + " " + tab_helico[i].Nom, "OnKeyDown");
+                                if (type_vehicule == tab_helico[i].Nom)
+                                {
+                                    helico_ped = tab_helico[i];
+                                    LogHelper.WriteToFile(" => " + helico_ped.Nom + " " + tab_helico[i].Nom, "OnKeyDown");
+                                }
                             }
                         }
-                    }
-                    //sortie du mode script helico
-                    else { Function.Call(Hash.SET_VEHICLE_ENGINE_ON, playervehicule, false, true, false); };
+                        //sortie du mode script helico
+                        else { Function.Call(Hash.SET_VEHICLE_ENGINE_ON, playervehicule, false, true, false); };
 
+                    }
                 }
             }
         }

@@ -47,17 +47,23 @@ namespace GTA
             return started;
         }
 
-        // key down, a frame while it is held, key up, the frame after its release
+        // key down, a frame while it is held, key up, the frame after its release; Enter gets in or out
         public static void Press(Keys key)
         {
             Ped ped = Game.Player.Character;
             Control control;
             bool isControl = m_controls.TryGetValue(key, out control);
             if (isControl) Pressed.Add(control);
+            bool leaving = isControl && control == Control.Enter && ped.IsInVehicle();
             if (isControl && control == Control.Enter && !ped.IsInVehicle()) ped.m_entering = m_vehicle;
             RaiseKey(true, key);
             Run(0);
             if (isControl) { Pressed.Remove(control); Released.Add(control); }
+            if (leaving)
+            {
+                ped.CurrentVehicle.Driver = null;
+                ped.CurrentVehicle = null;
+            }
             if (ped.m_entering != null)
             {
                 ped.CurrentVehicle = ped.m_entering;

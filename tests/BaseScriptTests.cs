@@ -41,12 +41,14 @@ retard_engine = zero
 ";
         private static readonly string LogFile = "Scripts/RSH/" + BaseScript.fileVersion.Replace(".", "_") + "_" + DateTime.Now.ToString("dd-MM-yyyy") + ".log";
         private Vehicle m_vehicle;
+        private BaseScript m_script;
 
         private BaseScript Start(string vehicle, bool helicopter, string ini = Ini)
         {
             File.WriteAllText("Scripts/VALRADEX.ini", ini);
             m_vehicle = Host.Place(vehicle, helicopter);
-            return (BaseScript)Host.Start(typeof(BaseScript).Assembly).Single();
+            m_script = (BaseScript)Host.Start(typeof(BaseScript).Assembly).Single();
+            return m_script;
         }
 
         public void Dispose()
@@ -54,6 +56,9 @@ retard_engine = zero
             Host.Frame();
             if (Shows("menu: ")) Host.Press(Keys.F7);
             Host.Abort();
+            // the script's looping sounds outlive it, and Mono loops them on a busy thread when it has no sound card
+            m_script?.soundplayer1.Stop();
+            m_script?.soundplayer2.Stop();
         }
 
         private static bool Shows(string text) { return Host.Drawn.Any(line => line.Contains(text)); }
@@ -121,6 +126,18 @@ retard_engine = zero
             Assert.True(m_vehicle.IsInvincible);
             Assert.Equal("off", script.ignition);
             Assert.Equal(profile, script.helico_ped.Nom);
+        }
+
+        [Fact]
+        public void Getting_out_with_the_engine_off_and_in_again_holds_the_helicopter_again()
+        {
+            BaseScript script = Start("MAVERICK", true);
+            Host.Press(Keys.F);
+            Host.Press(Keys.F);
+            Host.Press(Keys.F);
+
+            Assert.Same(m_vehicle, Game.Player.Character.CurrentVehicle);
+            Assert.Equal("MAVERICK", script.helico_ped.Nom);
         }
 
         [Fact]
@@ -335,6 +352,20 @@ retard_engine = zero
             Assert.Equal(400, script.tab_helico[1].Dureeengineoff);
             Assert.Same(script.tab_helico[1], script.helico_ped);
             Assert.Contains("rechargement du fichier .ini", File.ReadAllText(LogFile));
+        }
+
+        [Fact]
+        public void Recharge_ini_takes_the_profiles_added_to_the_file()
+        {
+            BaseScript script = Start("MAVERICK", true, Ini.Replace("nombres_helico = 2", "nombres_helico = 1"));
+            Host.Press(Keys.F);
+            File.WriteAllText("Scripts/VALRADEX.ini", Ini);
+            Host.Press(Keys.F7);
+            Select("recharge ini");
+            Host.Press(Keys.Return);
+
+            Assert.Equal(2, script.tab_helico.Length);
+            Assert.Same(script.tab_helico[1], script.helico_ped);
         }
 
         [Fact]
