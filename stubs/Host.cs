@@ -54,8 +54,9 @@ namespace GTA
             Control control;
             bool isControl = m_controls.TryGetValue(key, out control);
             if (isControl) Pressed.Add(control);
-            bool leaving = isControl && control == Control.Enter && ped.IsInVehicle();
-            if (isControl && control == Control.Enter && !ped.IsInVehicle()) ped.m_entering = m_vehicle;
+            bool enter = isControl && control == Control.Enter;
+            bool leaving = enter && ped.IsInVehicle();
+            if (enter && !leaving) ped.m_entering = m_vehicle;
             RaiseKey(true, key);
             Run(0);
             if (isControl) { Pressed.Remove(control); Released.Add(control); }
