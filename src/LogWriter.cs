@@ -10,20 +10,20 @@ namespace BaseScript
         private static readonly string assemblyLocation = Assembly.GetExecutingAssembly().Location;
         private static readonly string fileVersion = FileVersionInfo.GetVersionInfo(assemblyLocation).FileVersion;
 
-        private static string m_exePath = string.Empty;
+        private static string m_logPath = string.Empty;
 
         public static void LogWrite(string logMessage)
         {
-            m_exePath = ".\\Scripts\\RSH";
+            m_logPath = ".\\Scripts\\RSH";
 
-            if (!File.Exists(m_exePath + "\\log_" + fileVersion + ".txt"))
+            if (!File.Exists(m_logPath + "\\log_" + fileVersion + ".txt"))
             {
-                File.Create(m_exePath + "\\log_" + fileVersion + ".txt").Close();
+                File.Create(m_logPath + "\\log_" + fileVersion + ".txt").Close();
             }
 
             try
             {
-                using (StreamWriter w = File.AppendText(m_exePath + "\\log_" + fileVersion + ".txt"))
+                using (StreamWriter w = File.AppendText(m_logPath + "\\log_" + fileVersion + ".txt"))
                 {
                     LogWriter.AppendLog(logMessage, w);
                 }

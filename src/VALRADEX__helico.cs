@@ -49,7 +49,7 @@ namespace BaseScript
         public Stopwatch sw;
 
         public LogHelper valradexLogHelper = new LogHelper();
-        private bool boolKey;
+        private bool affich_debug;
         public Keys toggle_fps;
         public int update;
         public string toggles_mode;
@@ -225,7 +225,7 @@ namespace BaseScript
             Tick += OnTick;
             KeyDown += OnKeyDown;
             KeyUp += OnKeyUp;
-            Aborted += OnAborded;
+            Aborted += OnAborted;
             Interval = 0;
             //Audio
             s_engineon = new WaveFileReader(".\\Scripts\\VALRADEX\\VALRADEX_sounds\\" + helico_ped.Engineon);
@@ -427,15 +427,15 @@ namespace BaseScript
         }
         private void Setdebug(object sender, EventArgs e)
         {
-            if (boolKey == true)
+            if (affich_debug == true)
             {
-                boolKey = false;
+                affich_debug = false;
             }
             else
             {
-                if (boolKey == false)
+                if (affich_debug == false)
                 {
-                    boolKey = true;
+                    affich_debug = true;
                 }
             }
         }
@@ -467,8 +467,8 @@ namespace BaseScript
         {
         }
         #endregion
-        #region event script (Tick,Aborted,Timedevent,kepdown,keyup)
-        private void OnAborded(object sender, EventArgs e)
+        #region event script (Tick,Aborted,Timedevent,keydown,keyup)
+        private void OnAborted(object sender, EventArgs e)
         {
             aTimer.Enabled = false;
             aTimer.Stop();
@@ -652,7 +652,7 @@ namespace BaseScript
                 }
             }
             //affichage de la barre de commande
-            if (boolKey == true)
+            if (affich_debug == true)
             {
                 strtexte_timer = "timer : " + timer_sec.ToString();
                 texte_timer.Caption = strtexte_timer;
