@@ -12,11 +12,7 @@ namespace BaseScript
 
         public static void WriteToFile(string errorMessage, string className)
         {
-            DateTime Jour = DateTime.Now;
-            string Jour2;
-            Jour2 = string.Format("{0:dd-MM-yyyy}", Jour);
-
-            string fileName = string.Format("{0}.log", Jour2);
+            string fileName = string.Format("{0:dd-MM-yyyy}.log", DateTime.Now);
             fileName = fileName.Replace("/", "-");
             fileName = fileVersion.Replace(".","_") + "_" + fileName;
 

@@ -201,8 +201,8 @@ namespace BaseScript
 
                     tab_helico[i].Dureeengineon = tab_helico[i].Dureeengineon * 4;//converti en 10ms
                     tab_helico[i].Dureeengineoff = tab_helico[i].Dureeengineoff * 4;//converti en 10ms
-                    tab_helico[i].Inc_palesspeedauto = 1f / Convert.ToSingle(tab_helico[i].Dureeengineon);
-                    tab_helico[i].Dec_palesspeedauto = 1f / Convert.ToSingle(tab_helico[i].Dureeengineoff);
+                    tab_helico[i].Inc_palesspeedauto = 1f / tab_helico[i].Dureeengineon;
+                    tab_helico[i].Dec_palesspeedauto = 1f / tab_helico[i].Dureeengineoff;
                     strobjet = PropertyList(tab_helico[i]);
                     LogHelper.WriteToFile(" => " + strobjet, "BaseScript");
                 }
@@ -253,7 +253,7 @@ namespace BaseScript
             pausegame.Activated += Setpausegame;
             rechargeini.Activated += Rechargeini;
             useMouse.CheckboxChanged += UseMouse_CheckboxChanged;
-            menu.Offset = new System.Drawing.PointF(GTA.UI.Screen.Resolution.Width - 500, 5);
+            menu.Offset = new PointF(GTA.UI.Screen.Resolution.Width - 500, 5);
             menu.Add(keepOpen);
             menu.Add(debug);
             menu.Add(affichage_panel);
@@ -263,11 +263,6 @@ namespace BaseScript
             pool.Add(menu);
             //StopWatch
             sw = new Stopwatch();
-
-            //screen form pos caption
-            new PointF(GTA.UI.Screen.Resolution.Width, GTA.UI.Screen.Resolution.Height);
-            //screen form pos caption
-            new PointF(GTA.UI.Screen.Resolution.Width / 2, GTA.UI.Screen.Resolution.Height / 2);
 
             pos2 = new PointF(10, 10);
             strtexte_timer = "timer";
@@ -311,11 +306,10 @@ namespace BaseScript
         }
         #endregion
         #region printproperties
-        public string PropertyList(System.Object obj)
+        public string PropertyList(object obj)
         {
-            System.Reflection.PropertyInfo[] PropertyInfos = obj.GetType().GetProperties();
-            var builder = new System.Text.StringBuilder();
-            foreach (var info in PropertyInfos)
+            var builder = new StringBuilder();
+            foreach (var info in obj.GetType().GetProperties())
             {
                 builder.AppendLine(info.Name + ": " + info.GetValue(obj, null)?.ToString());
             }
@@ -362,7 +356,7 @@ namespace BaseScript
                     tab_helico[i].Accelerate = config.GetValue<string>("HELICO" + i.ToString(), "son_accelerate", "accelerate.wav");
                     tab_helico[i].Decelerate = config.GetValue<string>("HELICO" + i.ToString(), "son_decelerate", "decelerate.wav");
 
-                    tab_helico[i].Retard_collectifdown = config.GetValue<int>("HELICO" + i.ToString(), "retard_collectifdown", 0) * 4; ;//0-1s
+                    tab_helico[i].Retard_collectifdown = config.GetValue<int>("HELICO" + i.ToString(), "retard_collectifdown", 0) * 4;//0-1s
                     tab_helico[i].Engineoff = config.GetValue<string>("HELICO" + i.ToString(), "son_engineoff", "engineoff.wav");
                     tab_helico[i].Lapscommande_engineoff = config.GetValue<int>("HELICO" + i.ToString(), "lapscommande_engineoff", 10000);//nombres de passages en seconde
                     tab_helico[i].Dureeengineoff = config.GetValue<int>("HELICO" + i.ToString(), "duree_engineoff", 100);
@@ -371,8 +365,8 @@ namespace BaseScript
 
                     tab_helico[i].Dureeengineon = tab_helico[i].Dureeengineon * 4;//converti en 10ms
                     tab_helico[i].Dureeengineoff = tab_helico[i].Dureeengineoff * 4;//converti en 10ms
-                    tab_helico[i].Inc_palesspeedauto = 1f / Convert.ToSingle(tab_helico[i].Dureeengineon);
-                    tab_helico[i].Dec_palesspeedauto = 1f / Convert.ToSingle(tab_helico[i].Dureeengineoff);
+                    tab_helico[i].Inc_palesspeedauto = 1f / tab_helico[i].Dureeengineon;
+                    tab_helico[i].Dec_palesspeedauto = 1f / tab_helico[i].Dureeengineoff;
                     strobjet = PropertyList(tab_helico[i]);
                     LogHelper.WriteToFile(" => " + strobjet, "Recharge_ini");
                 }
@@ -452,7 +446,7 @@ namespace BaseScript
             int currentGameTime = Game.GameTime;
             int deltaGameTime = currentGameTime - LastGameTime;
             this.LastGameTime = currentGameTime;
-            resulttime = System.TimeSpan.FromMilliseconds(deltaGameTime).ToString(@"hh\:mm\:ss\.fff");
+            resulttime = TimeSpan.FromMilliseconds(deltaGameTime).ToString(@"hh\:mm\:ss\.fff");
         }
         #endregion
         #region sound
@@ -508,7 +502,7 @@ namespace BaseScript
                     }
                     monaction = "";
                     sw.Stop();
-                    resulttime = System.TimeSpan.FromMilliseconds(sw.ElapsedMilliseconds).ToString(@"hh\:mm\:ss\.fff");
+                    resulttime = TimeSpan.FromMilliseconds(sw.ElapsedMilliseconds).ToString(@"hh\:mm\:ss\.fff");
                     timer_sec = 0;
                 }
             }
@@ -669,7 +663,7 @@ namespace BaseScript
                     {
                         type_vehicule = playervehicule.DisplayName;
                         LogHelper.WriteToFile(" => " + playervehicule.ToString() + " " + type_vehicule + " " + playervehicule.Model.ToString(), "OnKeyDown");
-                        if ((playervehicule.Model.IsHelicopter))
+                        if (playervehicule.Model.IsHelicopter)
                         {
                             Function.Call(Hash.SET_VEHICLE_ENGINE_ON, playervehicule, false, false, true);
                             playervehicule.HeliBladesSpeed = 0;
@@ -687,7 +681,7 @@ namespace BaseScript
                             }
                         }
                         //sortie du mode script helico
-                        else { Function.Call(Hash.SET_VEHICLE_ENGINE_ON, playervehicule, false, true, false); };
+                        else { Function.Call(Hash.SET_VEHICLE_ENGINE_ON, playervehicule, false, true, false); }
                     }
                 }
             }
@@ -723,7 +717,7 @@ namespace BaseScript
                     {
                         type_vehicule = playervehicule.DisplayName;
                         LogHelper.WriteToFile(" => " + playervehicule.ToString() + " " + type_vehicule + " " + playervehicule.Model.ToString(), "OnKeyDown");
-                        if ((playervehicule.Model.IsHelicopter))
+                        if (playervehicule.Model.IsHelicopter)
                         {
                             Function.Call(Hash.SET_VEHICLE_ENGINE_ON, playervehicule, false, false, true);
                             playervehicule.HeliBladesSpeed = 0;
@@ -741,7 +735,7 @@ namespace BaseScript
                             }
                         }
                         //sortie du mode script helico
-                        else { Function.Call(Hash.SET_VEHICLE_ENGINE_ON, playervehicule, false, true, false); };
+                        else { Function.Call(Hash.SET_VEHICLE_ENGINE_ON, playervehicule, false, true, false); }
 
                     }
                 }
@@ -759,7 +753,7 @@ namespace BaseScript
             }
             if (e.KeyCode == Keys.Add)
             {
-                if (start == "on" && (playerPed.IsInHeli) )
+                if (start == "on" && playerPed.IsInHeli)
                 {
                     soundplayer1 = new SoundPlayer(".\\Scripts\\VALRADEX\\VALRADEX_sounds\\" + helico_ped.Engine);
                     wc_engineon = new WaveChannel32(new WaveFileReader(".\\Scripts\\VALRADEX\\VALRADEX_sounds\\" + helico_ped.Engineon));
@@ -785,7 +779,7 @@ namespace BaseScript
             }
             if (e.KeyCode == Keys.Subtract)
             {
-                if (start == "on" && (playerPed.IsInHeli) )
+                if (start == "on" && playerPed.IsInHeli)
                 {
                     wc_engineoff = new WaveChannel32(new WaveFileReader(".\\Scripts\\VALRADEX\\VALRADEX_sounds\\" + helico_ped.Engineoff));
                     player_engineoff = new DirectSoundOut();
@@ -804,7 +798,7 @@ namespace BaseScript
             }
             if (e.KeyCode == Keys.Multiply)
             {
-                if ((playerPed.IsInHeli))
+                if (playerPed.IsInHeli)
                 {
                     if (player_radio.GetPosition() > 0)
                     {
